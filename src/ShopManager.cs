@@ -101,9 +101,8 @@ public class ShopManager : MonoBehaviour {
 		for(int i=0;i<6;i++)
 		{
 			GameObject usdPanel = USD_Panels[i];
-			// The second-to-last child holds the price text; ResizeAllPanels uses the same index
-			// for the hearts label.
-			GameObject total_Price_Field = usdPanel.transform.GetChild(USD_Panels[i].transform.childCount-2).gameObject;
+			// The price text is child 0 of the last child, as usd_text in ResizeAllPanels.
+			GameObject total_Price_Field = usdPanel.transform.GetChild(USD_Panels[i].transform.childCount-1).GetChild(0).gameObject;
 			string localprice = null;
 			// The panel's name selects the product, so renaming a panel shows "Loading..." instead
 			// of a price.
@@ -498,7 +497,10 @@ public class ShopManager : MonoBehaviour {
 
 	public static void UnlockAchievement(string achievementID)
 	{
-		
+		if(GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED)
+		{
+			SA_Singleton<GooglePlayManager>.Instance.UnlockAchievement(achievementID);
+		}
 	}
 
 	void InitializeIAP()

@@ -75,6 +75,9 @@ public class SoundManager : MonoBehaviour {
 
 	public static void PlayPushForwardSound()
 	{
+		GameObject soundManager = GameObject.FindGameObjectWithTag("SoundManager");
+		AudioClip tobePlayedClip = soundManager.GetComponent<SoundManager>().pushForwardSound;
+		soundManager.GetComponent<AudioSource>().PlayOneShot(tobePlayedClip); 
 	}
 
 
@@ -94,6 +97,9 @@ public class SoundManager : MonoBehaviour {
 
 	public static void PlayOnRailingSound()
 	{
+		GameObject soundManager = GameObject.FindGameObjectWithTag("SoundManager");
+		AudioClip tobePlayedClip = soundManager.GetComponent<SoundManager>().onRailingSound;
+		soundManager.GetComponent<AudioSource>().PlayOneShot(tobePlayedClip); 
 	}
 
 	public static void PlayDieSound()
