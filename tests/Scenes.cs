@@ -22,7 +22,7 @@ public abstract class GameTest
 	{
 		if (scene == "Start") StartScene.Build ();
 		else if (scene == "World_Select") BuildWorldSelect ();
-		else if (scene.StartsWith ("City_Level_")) BuildLevel ();
+		else if (scene.StartsWith ("City_Level_") && char.IsDigit (scene [^1])) BuildLevel ();
 	}
 
 	protected static GameObject Node (string name, GameObject parent = null, int kids = 0)
