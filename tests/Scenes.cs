@@ -13,6 +13,7 @@ public abstract class GameTest
 	{
 		Host.Reset ();
 		GPaymnetManagerExample.storeTemporarilyDisabled = false;
+		AllAdsManager.banner = null;
 		foreach (string pack in new[] { "smallest", "smaller", "small", "big", "bigger", "biggest" })
 			AndroidInAppPurchaseManager.catalogue ["skater_" + pack + "_pack"] = "$" + pack.Length;
 		Host.sceneBuilder = Build;
