@@ -114,7 +114,11 @@ public abstract class GameTest
 		GameObject cam = Camera0 ("Main Camera");
 		cam.AddComponent<MainCamPlayScreen> ();
 		cam.AddComponent<GetNameNumberCamRatio> ();
-		Tree ("GamePlay GUI", null, 13, 13, 4, 2).GetComponent<RectTransform> ().sizeDelta = new Vector2 (1280f, 720f);
+		GameObject gui = Tree ("GamePlay GUI", null, 13, 13, 4, 2);
+		gui.GetComponent<RectTransform> ().sizeDelta = new Vector2 (1280f, 720f);
+		// The trick texts and the pause, win and fail panels start hidden.
+		for (int i = 0; i < 4; i++) At (gui, 8, i).SetActive (false);
+		for (int i = 9; i < 12; i++) At (gui, i).SetActive (false);
 		Thing ("Start", Vector3.zero, new GameObject ("Starting Segment"));
 		Thing ("Start_Marker", new Vector3 (0f, 2f));
 		GameObject environment = new GameObject ("Environment");
