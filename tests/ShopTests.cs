@@ -119,7 +119,7 @@ public class ShopTests : GameTest
 		for (int i = 0; i < 6; i++)
 			Assert.Equal (bases [i] / 2f * (210f / 310f + 300f / 475f), Heart (i).transform.localScale.x, 4);
 		Assert.Null (shop.USD_Panels [0].GetComponent<USD_Animation1> ());
-		Assert.Null (shop.USD_Panels [2].GetComponent<USD_Animation10> ());
+		Assert.Null (shop.USD_Panels [1].GetComponent<USD_Animation5> ());
 		Assert.Equal (1f, At (shop.USD_Panels [5], 3).transform.localScale.x);
 
 		// A second opening reruns the 50 and 100 packs in place.
