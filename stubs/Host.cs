@@ -50,6 +50,7 @@ namespace UnityEngine
 				Timer next;
 				while ((next = timers.Where (t => t.due <= Time.time).OrderBy (t => t.due).FirstOrDefault ()) != null) {
 					timers.Remove (next);
+					// An Invoke of a script destroyed since is dropped; a delayed Destroy has no owner.
 					if ((object)next.owner == null || next.owner != null) next.action ();
 				}
 			}
