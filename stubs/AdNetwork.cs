@@ -26,7 +26,6 @@ public class AdBanner
 public class AdInterstitial
 {
 	public bool IsLoaded { get; private set; }
-	public int timesShown { get; private set; }
 
 	public void Load ()
 	{
@@ -37,7 +36,6 @@ public class AdInterstitial
 	{
 		if (!IsLoaded) return;
 		IsLoaded = false;
-		timesShown++;
 		Debug.Log ("Interstitial ad shown");
 	}
 }

@@ -14,7 +14,6 @@ public class BillingResult
 
 public class BillingProduct
 {
-	public string sku;
 	public string LocalizedPrice;
 }
 
@@ -69,7 +68,7 @@ public class AndroidInAppPurchaseManager
 	{
 		foreach (string sku in registered) {
 			if (catalogue.ContainsKey (sku))
-				Inventory.products [sku] = new BillingProduct { sku = sku, LocalizedPrice = catalogue [sku] };
+				Inventory.products [sku] = new BillingProduct { LocalizedPrice = catalogue [sku] };
 		}
 		Raise (ActionRetrieveProductsFinished, connected, null);
 	}
