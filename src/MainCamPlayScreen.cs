@@ -1013,12 +1013,12 @@ public class MainCamPlayScreen : MonoBehaviour
             saveMePrice = saveMePrice * 2;
 
 			// SKIP LEVEL PRICE UPDATE
+			CheckAndEnableSkipLevelButton ();
 			Text skipLevelPriceText = failPanel.transform.GetChild (10).GetChild (1).GetChild (1).gameObject.GetComponent<Text> ();
 			skipLevelPriceText.text = string.Empty + skipLevelPrice;
 
             GetHeartAndStars ();
             CheckAndEnableSaveMeButton ();
-			CheckAndEnableSkipLevelButton ();
 
 			// SHOW ADS IF NO PDS
 			if(PlayerPrefs.GetInt ("PdsRemoved" , 0) == 0)

@@ -261,8 +261,11 @@ public class LevelTests : GameTest
 		Assert.Equal ("City_Level_3", Scene);
 
 		PlayerPrefs.SetInt ("TotalLives", 300);
+		// A fail before the level's first 3 s shows the price that the skip takes.
 		foreach (int level in new[] { 3, 30 }) {
-			play = Load<MainCamPlayScreen> ("City_Level_" + level, 3.1f);
+			play = Load<MainCamPlayScreen> ("City_Level_" + level);
+			play.LevelFailed ();
+			Assert.Equal (level == 3 ? "35" : "200", TextOf (play.failPanel, 10, 1, 1));
 			trigger = At (play.failPanel, 10, 1).GetComponent<EventTrigger> ();
 			trigger.OnPointerDown (null);
 			trigger.OnPointerUp (null);
