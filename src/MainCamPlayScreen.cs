@@ -423,7 +423,7 @@ public class MainCamPlayScreen : MonoBehaviour
         nextButton.transform.localScale = currentScale * 2f;
 
         int nextLevelNum = levelNumber + 1;
-        string nextLevelName = string.Empty + levelName + "_Level_" + nextLevelNum;
+        string nextLevelName = nextLevelNum <= 30 ? string.Empty + levelName + "_Level_" + nextLevelNum : "Start";
         SimpleSceneFader.ChangeSceneWithFade (nextLevelName);
     }
     public void EndMoreGamesClicked() {
@@ -756,7 +756,11 @@ public class MainCamPlayScreen : MonoBehaviour
     void ReviewNow()
     {
         PlayerPrefs.SetInt ("AlreadyReviewed", 1);
+        #if UNITY_IOS
+        Application.OpenURL(IOS_LINK);
+        #else
         Application.OpenURL(ANDROID_LINK);
+        #endif
     }
 
     void PlayerThingsOnWin()
@@ -1167,6 +1171,8 @@ public class MainCamPlayScreen : MonoBehaviour
     }
 
     public void StartFromLastCheckPoint() {
+        // The stars taken since the checkpoint come back to be taken again, so they leave the total.
+        PlayerPrefs.SetInt ("TotalStars", PlayerPrefs.GetInt ("TotalStars", 0) - PlayerPrefs.GetInt ("CurrentStars", 0) + starsOnCheckPoint);
         if (checkPointsCompleted == 0) {
             PutPlayerOnStart ();
         } 

@@ -169,9 +169,9 @@ public class MainCamStartScene : MonoBehaviour
 			ShopManager.ShowSuperstarLeaderboard ();
 		} else {
 
-			// The handler is added on every tap while disconnected, so repeated taps subscribe it
-			// more than once; a successful connect records the flag but does not open the
-			// leaderboard.
+			// The handler is added once, and removed when the result comes; a successful connect
+			// records the flag but does not open the leaderboard.
+			GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
 			GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
 
 			GooglePlayConnection.Instance.Connect ();
@@ -180,6 +180,7 @@ public class MainCamStartScene : MonoBehaviour
 
 	private void ActionConnectionResultReceived (GooglePlayConnectionResult result)
 	{
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
 		if (result.IsSuccess) {
 			PlayerPrefs.SetInt ("CoonectedToPlayServiceInPast", 1);
 		} else {

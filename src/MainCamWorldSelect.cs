@@ -100,8 +100,11 @@ public class MainCamWorldSelect : MonoBehaviour
 	
 		nextBtn.transform.localScale = new Vector3 (0.4f, 0.4f, 0.4f);
 
-		// Buttons stay locked for the tween length so a second tap cannot start a move before
-		// curCentered and positions settle.
+		// Buttons stay locked for the tween length so a second tap, on a button or a side card,
+		// cannot start a move before curCentered and positions settle.
+		if (!nextBtn.GetComponent<Button> ().interactable) {
+			return;
+		}
 		DisableClicks ();
 		Invoke ("EnableClicks", timeToAnimate);
 
@@ -164,6 +167,9 @@ public class MainCamWorldSelect : MonoBehaviour
 
 		prevBtnObjImageComponent.gameObject.transform.localScale = new Vector3 (0.4f, 0.4f, 0.4f);
 
+		if (!nextBtn.GetComponent<Button> ().interactable) {
+			return;
+		}
 		DisableClicks ();
 		Invoke ("EnableClicks", timeToAnimate);
 		// On the first card Previous leaves to the start scene instead of scrolling.

@@ -141,9 +141,9 @@ public class SoundManager : MonoBehaviour {
 		// Pitch is shared by the whole AudioSource, so any other clip started during this window
 		// also plays at double pitch.
 		soundManager.GetComponent<AudioSource>().pitch = 2f;
-		// Pitch 2 plays the clip twice as fast, so resetting after a third of its length restores
-		// normal pitch before any later one-shot is distorted. A 0.9 s clip resets after 0.3 s.
-		soundManager.GetComponent<SoundManager>().Invoke("ChangePitchToOne",tobePlayedClip.length/3f);
+		// Pitch 2 plays the clip twice as fast, so resetting after half of its length restores
+		// normal pitch once the clip has ended. A 0.9 s clip resets after 0.45 s.
+		soundManager.GetComponent<SoundManager>().Invoke("ChangePitchToOne",tobePlayedClip.length/2f);
 		soundManager.GetComponent<AudioSource>().PlayOneShot(tobePlayedClip);
 	}
 

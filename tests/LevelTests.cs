@@ -134,6 +134,10 @@ public class LevelTests : GameTest
 			Assert.Equal (button.EndsWith ("Home") ? "Start" : button == "EndNext" ? "City_Level_4" : "City_Level_3", Scene);
 		}
 		Assert.Equal (1f, Time.timeScale);
+		// After the last level, next goes home as the skip does.
+		play = Load<MainCamPlayScreen> ("City_Level_30");
+		Press (play.EndNextClicked, play.EndNextReleased);
+		Assert.Equal ("Start", Scene);
 		play = Load<MainCamPlayScreen> ("City_Level_4");
 		Assert.Equal (4, play.levelNumber);
 

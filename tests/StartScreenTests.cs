@@ -27,7 +27,7 @@ public class StartScreenTests : GameTest
 		SoundManager.PlayStarCollectedSound ();
 		Assert.Equal (2f, Speaker.pitch);
 		Assert.Same (s.starCollectSound, Speaker.played [^1]);
-		Host.Run (0.31f);
+		Host.Run (0.46f);
 		Assert.Equal (1f, Speaker.pitch);
 
 		PlayerPrefs.SetInt ("IsSound", 0);

@@ -86,10 +86,12 @@ public class WorldSelectTests : GameTest
 	[Fact]
 	public void OpeningWorlds ()
 	{
-		// A side card tapped steps toward it; a locked world only logs.
+		// A side card tapped steps toward it, unless the last step still runs; a locked world only logs.
 		ws.LoadForestLevel ();
+		Host.Run (0.2f);
+		ws.LoadDesertLevel ();
 		Host.Run (0.6f);
-		Assert.Equal (0f, ws.allLevelDemos [1].transform.localPosition.x);
+		Assert.Equal (new[] { -400f, 0f, 400f, 800f }, Xs);
 		ws.LoadForestLevel ();
 		Host.Run (0.6f);
 		Assert.Equal ("World_Select", Scene);
