@@ -9,7 +9,7 @@ public class GUIEffects : MonoBehaviour
 {
 
 	public bool isCommonParams = false;
-	public GUITween.EaseType commonEaseType = GUITween.EaseType.spring;
+	public iTween.EaseType commonEaseType = iTween.EaseType.spring;
 	public bool isMoveFromLeft = false;
 	float effectTime = 1f;
 
@@ -19,21 +19,21 @@ public class GUIEffects : MonoBehaviour
 			Vector3 standsAt = transform.localPosition;
 			// Starts a whole screen width to the left.
 			transform.localPosition = new Vector3 (standsAt.x - Screen.width, standsAt.y, standsAt.z);
-			GUITween.MoveTo (gameObject, GUITween.Hash ("position", standsAt, "islocal", true, "time", effectTime, "easetype", EaseType ()));
+			iTween.MoveTo (gameObject, iTween.Hash ("position", standsAt, "islocal", true, "time", effectTime, "easetype", EaseType ()));
 		}
 	}
 
 	public void ApplyRandomEffects ()
 	{
 		if (Random.Range (0, 2) == 0) {
-			GUITween.ScaleFrom (gameObject, GUITween.Hash ("scale", new Vector3 (0f, 0f, 0f), "time", effectTime, "islocal", true, "easetype", EaseType ()));
+			iTween.ScaleFrom (gameObject, iTween.Hash ("scale", new Vector3 (0f, 0f, 0f), "time", effectTime, "islocal", true, "easetype", EaseType ()));
 		} else {
-			GUITween.RotateBy (gameObject, GUITween.Hash ("z", 1f, "time", effectTime, "islocal", true, "easetype", EaseType ()));
+			iTween.RotateBy (gameObject, iTween.Hash ("z", 1f, "time", effectTime, "islocal", true, "easetype", EaseType ()));
 		}
 	}
 
-	GUITween.EaseType EaseType ()
+	iTween.EaseType EaseType ()
 	{
-		return isCommonParams ? commonEaseType : GUITween.EaseType.spring;
+		return isCommonParams ? commonEaseType : iTween.EaseType.spring;
 	}
 }

@@ -239,7 +239,7 @@ public class MainCamPlayScreen : MonoBehaviour
     public void OlliePerformed() {
         float animationTime = 0.5f;
         ollieText.SetActive (true);
-        GUITween.ScaleFrom (ollieText, GUITween.Hash ("scale", new Vector3(0,0,0), "easetype", GUITween.EaseType.spring, "time" , animationTime , "islocal" , true));
+        iTween.ScaleFrom (ollieText, iTween.Hash ("scale", new Vector3(0,0,0), "easetype", iTween.EaseType.spring, "time" , animationTime , "islocal" , true));
         Invoke ("DisableOllieText", animationTime);
     }
     void DisableOllieText() {
@@ -251,7 +251,7 @@ public class MainCamPlayScreen : MonoBehaviour
         float animationTime = 0.5f;
         float delayTime = 0.1f;
         shoveitText.SetActive (true);
-        GUITween.RotateBy (shoveitText, GUITween.Hash ("x", 0f, "y", 2f, "z", 0f, "time", 0.5f, "delay", delayTime, "islocal", true, "easetype", GUITween.EaseType.spring));
+        iTween.RotateBy (shoveitText, iTween.Hash ("x", 0f, "y", 2f, "z", 0f, "time", 0.5f, "delay", delayTime, "islocal", true, "easetype", iTween.EaseType.spring));
         Invoke ("DisableShoveItText", animationTime + delayTime);
     }
     void DisableShoveItText() {
@@ -263,7 +263,7 @@ public class MainCamPlayScreen : MonoBehaviour
         float animationTime = 0.5f;
         float delayTime = 0.1f;
         kickflipText.SetActive (true);
-        GUITween.RotateBy (kickflipText, GUITween.Hash ("x", 2f, "y", 0f, "z", 0f, "time", animationTime, "delay", delayTime, "islocal", true, "easetype", GUITween.EaseType.spring));
+        iTween.RotateBy (kickflipText, iTween.Hash ("x", 2f, "y", 0f, "z", 0f, "time", animationTime, "delay", delayTime, "islocal", true, "easetype", iTween.EaseType.spring));
         Invoke ("DisableKickFlipText", animationTime + delayTime);
     }
     void DisableKickFlipText() {
@@ -276,7 +276,7 @@ public class MainCamPlayScreen : MonoBehaviour
         float animationTime = 0.5f;
         float delayTime = 0.1f;
         slideText.SetActive (true);
-        GUITween.RotateBy (slideText, GUITween.Hash ("x", 0f, "y", 0f, "z", 2f, "time", animationTime, "delay", delayTime, "islocal", true, "easetype", GUITween.EaseType.spring));
+        iTween.RotateBy (slideText, iTween.Hash ("x", 0f, "y", 0f, "z", 2f, "time", animationTime, "delay", delayTime, "islocal", true, "easetype", iTween.EaseType.spring));
         Invoke ("DisableSlideText", animationTime + delayTime);
     }
     void DisableSlideText() {
@@ -323,7 +323,7 @@ public class MainCamPlayScreen : MonoBehaviour
         pausePanel.SetActive (true);
         isPaused = true;
         float currentScale = 0f;
-        GUITween.ScaleFrom (pausePanel, GUITween.Hash ("scale", new Vector3(currentScale,currentScale,currentScale), "time", 0.5f, "easetype", GUITween.EaseType.spring , "ignoretimescale" , true));
+        iTween.ScaleFrom (pausePanel, iTween.Hash ("scale", new Vector3(currentScale,currentScale,currentScale), "time", 0.5f, "easetype", iTween.EaseType.spring , "ignoretimescale" , true));
         for (int i = 0; i < buttonsToDisableOnPause.Length; i++) {
             buttonsToDisableOnPause [i].SetActive (false);
         }
@@ -342,7 +342,7 @@ public class MainCamPlayScreen : MonoBehaviour
         Vector3 currentScale = resumeButton.transform.localScale;
         resumeButton.transform.localScale = currentScale * 2f;
         float currentScale1 = 0f;
-        GUITween.ScaleTo (pausePanel, GUITween.Hash ("scale", new Vector3(currentScale1, currentScale1, currentScale1), "time", 0.5f, "easetype", GUITween.EaseType.easeInBack, "oncomplete", "GameResumed" , "oncompletetarget" , gameObject , "ignoretimescale" , true));
+        iTween.ScaleTo (pausePanel, iTween.Hash ("scale", new Vector3(currentScale1, currentScale1, currentScale1), "time", 0.5f, "easetype", iTween.EaseType.easeInBack, "oncomplete", "GameResumed" , "oncompletetarget" , gameObject , "ignoretimescale" , true));
     }
     public void GameResumed() {
         pausePanel.SetActive (false);
@@ -627,7 +627,7 @@ public class MainCamPlayScreen : MonoBehaviour
                 }
             }
             float currentScale = 0f;
-            GUITween.ScaleFrom (completePanel, GUITween.Hash ("scale", new Vector3(currentScale,currentScale,currentScale), "time", 0.5f, "easetype", GUITween.EaseType.spring));
+            iTween.ScaleFrom (completePanel, iTween.Hash ("scale", new Vector3(currentScale,currentScale,currentScale), "time", 0.5f, "easetype", iTween.EaseType.spring));
 
             // DISABLE OTHER PANELS
             for (int i = 0; i < disableOnComplete.Length; i++) {
@@ -868,8 +868,8 @@ public class MainCamPlayScreen : MonoBehaviour
                 GameObject trophyPlus = completePanel.transform.GetChild (1).GetChild (3).gameObject;
                 trophyPlus.SetActive (true);
                 Vector3 pos = new Vector3 (458.5f, 94.5f, 0f);
-                GUITween.ScaleFrom (trophyPlus, GUITween.Hash ("scale", new Vector3 (0f, 0f, 0f), "time", 1f, "delay", 2f, "easetype", GUITween.EaseType.spring, "islocal", true));
-                GUITween.MoveTo (trophyPlus, GUITween.Hash ("position", pos, "islocal", true, "time", 1f, "easetype", GUITween.EaseType.spring, "delay", 3f));
+                iTween.ScaleFrom (trophyPlus, iTween.Hash ("scale", new Vector3 (0f, 0f, 0f), "time", 1f, "delay", 2f, "easetype", iTween.EaseType.spring, "islocal", true));
+                iTween.MoveTo (trophyPlus, iTween.Hash ("position", pos, "islocal", true, "time", 1f, "easetype", iTween.EaseType.spring, "delay", 3f));
                 Invoke ("AddReward", 4f);
                 Destroy (trophyPlus, 4f);
                 PlayerPrefs.SetInt ("AllTrophiesRewarded" + levelName + "" + levelNumber, 1);
@@ -902,8 +902,8 @@ public class MainCamPlayScreen : MonoBehaviour
                 GameObject heartPlus = completePanel.transform.GetChild (2).GetChild (3).gameObject;
                 heartPlus.SetActive (true);
                 Vector3 pos = new Vector3 (258.5f, 94.5f, 0f);
-                GUITween.ScaleFrom (heartPlus, GUITween.Hash ("scale", new Vector3 (0f, 0f, 0f), "time", 1f, "delay", 2f, "easetype", GUITween.EaseType.spring, "islocal", true));
-                GUITween.MoveTo (heartPlus, GUITween.Hash ("position", pos, "islocal", true, "time", 1f, "easetype", GUITween.EaseType.spring, "delay", 3f));
+                iTween.ScaleFrom (heartPlus, iTween.Hash ("scale", new Vector3 (0f, 0f, 0f), "time", 1f, "delay", 2f, "easetype", iTween.EaseType.spring, "islocal", true));
+                iTween.MoveTo (heartPlus, iTween.Hash ("position", pos, "islocal", true, "time", 1f, "easetype", iTween.EaseType.spring, "delay", 3f));
                 Invoke ("AddReward", 4f);
                 Destroy (heartPlus, 4f);
                 PlayerPrefs.SetInt ("NoSlamsRewarded" + levelName + "" + levelNumber, 1);
@@ -936,8 +936,8 @@ public class MainCamPlayScreen : MonoBehaviour
                 GameObject starPlus = completePanel.transform.GetChild (3).GetChild (3).gameObject;
                 starPlus.SetActive (true);
                 Vector3 pos = new Vector3 (58.5f, 94.5f, 0f);
-                GUITween.ScaleFrom (starPlus, GUITween.Hash ("scale", new Vector3 (0f, 0f, 0f), "time", 1f, "delay", 2f, "easetype", GUITween.EaseType.spring, "islocal", true));
-                GUITween.MoveTo (starPlus, GUITween.Hash ("position", pos, "islocal", true, "time", 1f, "easetype", GUITween.EaseType.spring, "delay", 3f));
+                iTween.ScaleFrom (starPlus, iTween.Hash ("scale", new Vector3 (0f, 0f, 0f), "time", 1f, "delay", 2f, "easetype", iTween.EaseType.spring, "islocal", true));
+                iTween.MoveTo (starPlus, iTween.Hash ("position", pos, "islocal", true, "time", 1f, "easetype", iTween.EaseType.spring, "delay", 3f));
                 Invoke ("AddReward", 4f);
                 Destroy (starPlus, 4f);
                 PlayerPrefs.SetInt ("AllStarsRewarded" + levelName + "" + levelNumber, 1);
@@ -995,7 +995,7 @@ public class MainCamPlayScreen : MonoBehaviour
             }
 
             float currentScale = 0f;
-            GUITween.ScaleFrom (failPanel, GUITween.Hash ("scale", new Vector3(currentScale,currentScale,currentScale), "time", 0.5f, "easetype", GUITween.EaseType.spring));
+            iTween.ScaleFrom (failPanel, iTween.Hash ("scale", new Vector3(currentScale,currentScale,currentScale), "time", 0.5f, "easetype", iTween.EaseType.spring));
             // DISABLE OTHER PANELS
             for (int i = 0; i < disableOnComplete.Length; i++) {
                 disableOnComplete [i].SetActive (false);
@@ -1277,8 +1277,8 @@ public class MainCamPlayScreen : MonoBehaviour
         EnableAllEnvironmentObjects ();
 
         // DESTROY ALL TWEENS
-        if (me.GetComponent<GUITween> () != null) {
-            Destroy (me.GetComponent<GUITween> ());
+        if (me.GetComponent<iTween> () != null) {
+            Destroy (me.GetComponent<iTween> ());
         }
 
         me.transform.localRotation = Quaternion.Euler (0, 0, 0);

@@ -19,7 +19,7 @@ public class MainCamWorldSelect : MonoBehaviour
 	GameObject curCentered;
 	WS_Background backgrounds;
 	float timeToAnimate = 0.5f;
-	GUITween.EaseType easing = GUITween.EaseType.spring;
+	iTween.EaseType easing = iTween.EaseType.spring;
 	float centerScale = 0.4f;
 	
 
@@ -116,38 +116,38 @@ public class MainCamWorldSelect : MonoBehaviour
 			backgrounds.ChangeToForest ();
 			// Scales fall off with distance from the centre: 0.3 one step away, 0.225 two steps
 			// (0.3 * 0.75), 0.16875 three steps (0.225 * 0.75).
-			GUITween.ScaleTo (allLevelDemos [0], GUITween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
-			GUITween.ScaleTo (allLevelDemos [1], GUITween.Hash ("scale", new Vector3 (centerScale, centerScale, centerScale), "time", timeToAnimate, "easetype", easing));
-			GUITween.ScaleTo (allLevelDemos [2], GUITween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
-			GUITween.ScaleTo (allLevelDemos [3], GUITween.Hash ("scale", new Vector3 (0.225f, 0.225f, 0.225f), "time", timeToAnimate, "easetype", easing));
+			iTween.ScaleTo (allLevelDemos [0], iTween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
+			iTween.ScaleTo (allLevelDemos [1], iTween.Hash ("scale", new Vector3 (centerScale, centerScale, centerScale), "time", timeToAnimate, "easetype", easing));
+			iTween.ScaleTo (allLevelDemos [2], iTween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
+			iTween.ScaleTo (allLevelDemos [3], iTween.Hash ("scale", new Vector3 (0.225f, 0.225f, 0.225f), "time", timeToAnimate, "easetype", easing));
 		} else if (curCentered == allLevelDemos [1]) {
 			
 			curCentered = allLevelDemos [2];
 			backgrounds.ChangeToDesert ();
-			GUITween.ScaleTo (allLevelDemos [0], GUITween.Hash ("scale", new Vector3 (0.225f, 0.225f, 0.225f), "time", timeToAnimate, "easetype", easing));
-			GUITween.ScaleTo (allLevelDemos [1], GUITween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
-			GUITween.ScaleTo (allLevelDemos [2], GUITween.Hash ("scale", new Vector3 (centerScale, centerScale, centerScale), "time", timeToAnimate, "easetype", easing));
-			GUITween.ScaleTo (allLevelDemos [3], GUITween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
+			iTween.ScaleTo (allLevelDemos [0], iTween.Hash ("scale", new Vector3 (0.225f, 0.225f, 0.225f), "time", timeToAnimate, "easetype", easing));
+			iTween.ScaleTo (allLevelDemos [1], iTween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
+			iTween.ScaleTo (allLevelDemos [2], iTween.Hash ("scale", new Vector3 (centerScale, centerScale, centerScale), "time", timeToAnimate, "easetype", easing));
+			iTween.ScaleTo (allLevelDemos [3], iTween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
 		} else if (curCentered == allLevelDemos [2]) {
 			 
 			curCentered = allLevelDemos [3];
 			backgrounds.ChangeToCityOrMore ();
-			GUITween.ScaleTo (allLevelDemos [0], GUITween.Hash ("scale", new Vector3 (0.16875f, 0.16875f, 0.16875f), "time", timeToAnimate, "easetype", easing));
-			GUITween.ScaleTo (allLevelDemos [1], GUITween.Hash ("scale", new Vector3 (0.225f, 0.225f, 0.225f), "time", timeToAnimate, "easetype", easing));
-			GUITween.ScaleTo (allLevelDemos [2], GUITween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
-			GUITween.ScaleTo (allLevelDemos [3], GUITween.Hash ("scale", new Vector3 (centerScale, centerScale, centerScale), "time", timeToAnimate, "easetype", easing));
+			iTween.ScaleTo (allLevelDemos [0], iTween.Hash ("scale", new Vector3 (0.16875f, 0.16875f, 0.16875f), "time", timeToAnimate, "easetype", easing));
+			iTween.ScaleTo (allLevelDemos [1], iTween.Hash ("scale", new Vector3 (0.225f, 0.225f, 0.225f), "time", timeToAnimate, "easetype", easing));
+			iTween.ScaleTo (allLevelDemos [2], iTween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
+			iTween.ScaleTo (allLevelDemos [3], iTween.Hash ("scale", new Vector3 (centerScale, centerScale, centerScale), "time", timeToAnimate, "easetype", easing));
 		} else {
 			print ("stop it");
 		}
 
 		//FOR DOTS AT BOTTOM
-		GUITween.MoveTo (blackDot, GUITween.Hash ("x", blackDot.transform.localPosition.x + 40, "time", timeToAnimate, "easetype", easing, "islocal", true));
+		iTween.MoveTo (blackDot, iTween.Hash ("x", blackDot.transform.localPosition.x + 40, "time", timeToAnimate, "easetype", easing, "islocal", true));
 
 		//FOR ALL LEVEL DEMOS MOVEMENT
 		for (int i = 0; i < allLevelDemos.Length; i++) {
 			// Every card shifts left by 400 per step, so card spacing in the layout must be 400.
 			// This runs even when already on the last card.
-			GUITween.MoveTo (allLevelDemos [i], GUITween.Hash ("x", allLevelDemos [i].transform.localPosition.x - 400, "time", timeToAnimate, "easetype", easing, "islocal", true));
+			iTween.MoveTo (allLevelDemos [i], iTween.Hash ("x", allLevelDemos [i].transform.localPosition.x - 400, "time", timeToAnimate, "easetype", easing, "islocal", true));
 
 		}
 
@@ -178,34 +178,34 @@ public class MainCamWorldSelect : MonoBehaviour
 
 				curCentered = allLevelDemos [2];
 				backgrounds.ChangeToDesert ();
-				GUITween.ScaleTo (allLevelDemos [0], GUITween.Hash ("scale", new Vector3 (0.225f, 0.225f, 0.225f), "time", timeToAnimate, "easetype", easing));
-				GUITween.ScaleTo (allLevelDemos [1], GUITween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
-				GUITween.ScaleTo (allLevelDemos [2], GUITween.Hash ("scale", new Vector3 (centerScale, centerScale, centerScale), "time", timeToAnimate, "easetype", easing));
-				GUITween.ScaleTo (allLevelDemos [3], GUITween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
+				iTween.ScaleTo (allLevelDemos [0], iTween.Hash ("scale", new Vector3 (0.225f, 0.225f, 0.225f), "time", timeToAnimate, "easetype", easing));
+				iTween.ScaleTo (allLevelDemos [1], iTween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
+				iTween.ScaleTo (allLevelDemos [2], iTween.Hash ("scale", new Vector3 (centerScale, centerScale, centerScale), "time", timeToAnimate, "easetype", easing));
+				iTween.ScaleTo (allLevelDemos [3], iTween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
 			} else if (curCentered == allLevelDemos [2]) {
 				
 				curCentered = allLevelDemos [1];
 				backgrounds.ChangeToForest ();
-				GUITween.ScaleTo (allLevelDemos [0], GUITween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
-				GUITween.ScaleTo (allLevelDemos [1], GUITween.Hash ("scale", new Vector3 (centerScale, centerScale, centerScale), "time", timeToAnimate, "easetype", easing));
-				GUITween.ScaleTo (allLevelDemos [2], GUITween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
-				GUITween.ScaleTo (allLevelDemos [3], GUITween.Hash ("scale", new Vector3 (0.225f, 0.225f, 0.225f), "time", timeToAnimate, "easetype", easing));
+				iTween.ScaleTo (allLevelDemos [0], iTween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
+				iTween.ScaleTo (allLevelDemos [1], iTween.Hash ("scale", new Vector3 (centerScale, centerScale, centerScale), "time", timeToAnimate, "easetype", easing));
+				iTween.ScaleTo (allLevelDemos [2], iTween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
+				iTween.ScaleTo (allLevelDemos [3], iTween.Hash ("scale", new Vector3 (0.225f, 0.225f, 0.225f), "time", timeToAnimate, "easetype", easing));
 			} else if (curCentered == allLevelDemos [1]) {
 				
 				curCentered = allLevelDemos [0];
 				backgrounds.ChangeToCityOrMore ();
-				GUITween.ScaleTo (allLevelDemos [0], GUITween.Hash ("scale", new Vector3 (centerScale, centerScale, centerScale), "time", timeToAnimate, "easetype", easing));
-				GUITween.ScaleTo (allLevelDemos [1], GUITween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
-				GUITween.ScaleTo (allLevelDemos [2], GUITween.Hash ("scale", new Vector3 (0.225f, 0.225f, 0.225f), "time", timeToAnimate, "easetype", easing));
-				GUITween.ScaleTo (allLevelDemos [3], GUITween.Hash ("scale", new Vector3 (0.16875f, 0.16875f, 0.16875f), "time", timeToAnimate, "easetype", easing));
+				iTween.ScaleTo (allLevelDemos [0], iTween.Hash ("scale", new Vector3 (centerScale, centerScale, centerScale), "time", timeToAnimate, "easetype", easing));
+				iTween.ScaleTo (allLevelDemos [1], iTween.Hash ("scale", new Vector3 (0.3f, 0.3f, 0.3f), "time", timeToAnimate, "easetype", easing));
+				iTween.ScaleTo (allLevelDemos [2], iTween.Hash ("scale", new Vector3 (0.225f, 0.225f, 0.225f), "time", timeToAnimate, "easetype", easing));
+				iTween.ScaleTo (allLevelDemos [3], iTween.Hash ("scale", new Vector3 (0.16875f, 0.16875f, 0.16875f), "time", timeToAnimate, "easetype", easing));
 			}
 
 			//FOR DOTS AT BOTTOM
-			GUITween.MoveTo (blackDot, GUITween.Hash ("x", blackDot.transform.localPosition.x - 40, "time", timeToAnimate, "easetype", easing, "islocal", true));
+			iTween.MoveTo (blackDot, iTween.Hash ("x", blackDot.transform.localPosition.x - 40, "time", timeToAnimate, "easetype", easing, "islocal", true));
 
 			//FOR ALL LEVEL DEMOS MOVEMENT
 			for (int i = 0; i < allLevelDemos.Length; i++) {
-				GUITween.MoveTo (allLevelDemos [i], GUITween.Hash ("x", allLevelDemos [i].transform.localPosition.x + 400, "time", timeToAnimate, "easetype", easing, "islocal", true));
+				iTween.MoveTo (allLevelDemos [i], iTween.Hash ("x", allLevelDemos [i].transform.localPosition.x + 400, "time", timeToAnimate, "easetype", easing, "islocal", true));
 
 			}
 		} else { //to start scene

@@ -38,7 +38,7 @@ public class RepositionCharacter : MonoBehaviour {
 	{
 		GUIEffects myEffects = gameObject.AddComponent<GUIEffects>();
 		myEffects.isCommonParams = true;
-		myEffects.commonEaseType = GUITween.EaseType.spring;
+		myEffects.commonEaseType = iTween.EaseType.spring;
 		myEffects.isMoveFromLeft = true;
 		// Removes this script once the entry animation is added so the layout is done only once.
 		Destroy(GetComponent<RepositionCharacter>(),0f);

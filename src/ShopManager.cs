@@ -51,10 +51,10 @@ public class ShopManager : MonoBehaviour {
 		GameObject shopPanel = shopManager.transform.GetChild(0).gameObject;
 		// Sets the end scale before ScaleFrom, which animates from zero up to this value.
 		shopPanel.transform.localScale = new Vector3(0.9f,0.9f,0.9f);
-		GUITween.ScaleFrom(shopPanel,
-		                   GUITween.Hash("scale",new Vector3(0f,0f,0f),
+		iTween.ScaleFrom(shopPanel,
+		                   iTween.Hash("scale",new Vector3(0f,0f,0f),
 		              "time",0.5f,
-		              "easetype",GUITween.EaseType.spring));
+		              "easetype",iTween.EaseType.spring));
 
 		// Refreshes the heart and star counts before the pack animations start.
 		shopManager.GetComponent<ShopManager>().AnimateHeartsOfButtons();
@@ -84,9 +84,9 @@ public class ShopManager : MonoBehaviour {
 
 	public void CloseButtonEvent()
 	{
-		GUITween.ScaleTo(this.transform.GetChild(0).gameObject,
-		                 GUITween.Hash("scale",new Vector3(0f,0f,0f),"time",0.5f,
-		              "easetype",GUITween.EaseType.easeInBack,
+		iTween.ScaleTo(this.transform.GetChild(0).gameObject,
+		                 iTween.Hash("scale",new Vector3(0f,0f,0f),"time",0.5f,
+		              "easetype",iTween.EaseType.easeInBack,
 		              "oncomplete","ScaledToZero","oncompletetarget", this.gameObject));
 	}
 

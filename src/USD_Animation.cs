@@ -27,10 +27,10 @@ public class USD_Animation : MonoBehaviour {
 	{
 		GameObject heartImage = transform.GetChild(0).gameObject;
 		heartImage.transform.localScale = new Vector3(newScale,newScale,newScale);
-		GUITween.ScaleFrom(heartImage,
-		                   GUITween.Hash("scale",new Vector3(0f,0f,0f),
+		iTween.ScaleFrom(heartImage,
+		                   iTween.Hash("scale",new Vector3(0f,0f,0f),
 		              "time",time,"delay",delay,"islocal",true,
-		              "easetype",GUITween.EaseType.spring,"looptype",GUITween.LoopType.none));
+		              "easetype",iTween.EaseType.spring,"looptype",iTween.LoopType.none));
 	}
 
 	public void AnimateSmallHearts()
@@ -38,10 +38,10 @@ public class USD_Animation : MonoBehaviour {
 		// The last two children are the hearts label and the price.
 		for(int i=1;i<transform.childCount-2;i++)
 		{
-			GUITween.ScaleFrom(transform.GetChild(i).gameObject,
-			                   GUITween.Hash("scale",new Vector3(0f,0f,0f),
+			iTween.ScaleFrom(transform.GetChild(i).gameObject,
+			                   iTween.Hash("scale",new Vector3(0f,0f,0f),
 			              "time",time,"delay",delay+time,"islocal",true,
-			              "easetype",GUITween.EaseType.spring,"looptype",GUITween.LoopType.none));
+			              "easetype",iTween.EaseType.spring,"looptype",iTween.LoopType.none));
 		}
 	}
 

@@ -14,10 +14,10 @@ public class USD_Animation1 : MonoBehaviour {
 		float 	delay = 0.5f;
 		GameObject heartImage = transform.GetChild(0).gameObject;
 
-		GUITween.ScaleFrom(heartImage,
-		                   GUITween.Hash("scale",new Vector3(0f,0f,0f),
+		iTween.ScaleFrom(heartImage,
+		                   iTween.Hash("scale",new Vector3(0f,0f,0f),
 		              "time",time,"delay",delay,"islocal",true,
-		              "easetype",GUITween.EaseType.spring,"looptype",GUITween.LoopType.none));
+		              "easetype",iTween.EaseType.spring,"looptype",iTween.LoopType.none));
 		// Removed once the delay and tween end, so reopening the shop adds it and replays the pop.
 		Destroy(GetComponent<USD_Animation1>(),(delay+time));
 	}

@@ -15,11 +15,11 @@ public class USD_Animation10 : MonoBehaviour {
 		float 	delay = 0.5f;
 		GameObject heartImage = transform.GetChild(0).gameObject;
 		
-		GUITween.ScaleFrom(heartImage,
-		                   GUITween.Hash("scale",new Vector3(0f,0f,0f),
+		iTween.ScaleFrom(heartImage,
+		                   iTween.Hash("scale",new Vector3(0f,0f,0f),
 		              "time",time,
 		              "delay",delay,"islocal",true,
-		              "easetype",GUITween.EaseType.spring,"looptype",GUITween.LoopType.none));
+		              "easetype",iTween.EaseType.spring,"looptype",iTween.LoopType.none));
 		// Self-removes after delay plus time so the pop runs again the next time the shop opens.
 		Destroy(GetComponent<USD_Animation10>(),(delay+time));
 	}

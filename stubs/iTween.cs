@@ -1,5 +1,5 @@
-// Stand-in for the GUITween tweening library, written from the game's calls. Each call puts a
-// GUITween component on the object; it eases the scale, position or rotation frame by frame
+// Stand-in for the iTween tweening library, written from the game's calls. Each call puts
+// an iTween component on the object; it eases the scale, position or rotation frame by frame
 // (scaled time, or unscaled with "ignoretimescale"), waits "delay" first, ends exactly on the
 // target, then sends "oncomplete" to "oncompletetarget" (or its own object) and removes itself.
 // Destroying the component stops the tween.
@@ -7,7 +7,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-public class GUITween : MonoBehaviour
+public class iTween : MonoBehaviour
 {
 	public enum EaseType
 	{
@@ -45,7 +45,7 @@ public class GUITween : MonoBehaviour
 	// Sets the given scale at once and returns to the object's own.
 	public static void ScaleFrom (GameObject target, Hashtable args)
 	{
-		GUITween tween = Add (target, Kind.Scale, args);
+		iTween tween = Add (target, Kind.Scale, args);
 		tween.to = target.transform.localScale;
 		tween.targetSet = true;
 		target.transform.localScale = (Vector3)args ["scale"];
@@ -68,9 +68,9 @@ public class GUITween : MonoBehaviour
 		Add (target, Kind.Rotate, args);
 	}
 
-	static GUITween Add (GameObject target, Kind kind, Hashtable args)
+	static iTween Add (GameObject target, Kind kind, Hashtable args)
 	{
-		GUITween tween = target.AddComponent<GUITween> ();
+		iTween tween = target.AddComponent<iTween> ();
 		tween.kind = kind;
 		tween.args = args;
 		tween.time = Number (args, "time", 1f);
