@@ -322,8 +322,7 @@ public class MainCamPlayScreen : MonoBehaviour
         SoundManager.PlayButtonClickSound ();
         pausePanel.SetActive (true);
         isPaused = true;
-        float currentScale = 0f;
-        iTween.ScaleFrom (pausePanel, iTween.Hash ("scale", new Vector3(currentScale,currentScale,currentScale), "time", 0.5f, "easetype", iTween.EaseType.spring , "ignoretimescale" , true));
+        iTween.ScaleFrom (pausePanel, iTween.Hash ("scale", new Vector3(0f,0f,0f), "time", 0.5f, "easetype", iTween.EaseType.spring , "ignoretimescale" , true));
         for (int i = 0; i < buttonsToDisableOnPause.Length; i++) {
             buttonsToDisableOnPause [i].SetActive (false);
         }
@@ -341,8 +340,7 @@ public class MainCamPlayScreen : MonoBehaviour
         GameObject resumeButton = pausePanel.transform.GetChild (1).gameObject; 
         Vector3 currentScale = resumeButton.transform.localScale;
         resumeButton.transform.localScale = currentScale * 2f;
-        float currentScale1 = 0f;
-        iTween.ScaleTo (pausePanel, iTween.Hash ("scale", new Vector3(currentScale1, currentScale1, currentScale1), "time", 0.5f, "easetype", iTween.EaseType.easeInBack, "oncomplete", "GameResumed" , "oncompletetarget" , gameObject , "ignoretimescale" , true));
+        iTween.ScaleTo (pausePanel, iTween.Hash ("scale", new Vector3(0f, 0f, 0f), "time", 0.5f, "easetype", iTween.EaseType.easeInBack, "oncomplete", "GameResumed" , "oncompletetarget" , gameObject , "ignoretimescale" , true));
     }
     public void GameResumed() {
         pausePanel.SetActive (false);
@@ -626,8 +624,7 @@ public class MainCamPlayScreen : MonoBehaviour
                     completePanel.GetComponent<RectTransform> ().anchoredPosition3D = new Vector3 (currentPos.x, -bannerHeightRelativeToCanvas, currentPos.z);
                 }
             }
-            float currentScale = 0f;
-            iTween.ScaleFrom (completePanel, iTween.Hash ("scale", new Vector3(currentScale,currentScale,currentScale), "time", 0.5f, "easetype", iTween.EaseType.spring));
+            iTween.ScaleFrom (completePanel, iTween.Hash ("scale", new Vector3(0f,0f,0f), "time", 0.5f, "easetype", iTween.EaseType.spring));
 
             // DISABLE OTHER PANELS
             for (int i = 0; i < disableOnComplete.Length; i++) {
@@ -994,8 +991,7 @@ public class MainCamPlayScreen : MonoBehaviour
                 }
             }
 
-            float currentScale = 0f;
-            iTween.ScaleFrom (failPanel, iTween.Hash ("scale", new Vector3(currentScale,currentScale,currentScale), "time", 0.5f, "easetype", iTween.EaseType.spring));
+            iTween.ScaleFrom (failPanel, iTween.Hash ("scale", new Vector3(0f,0f,0f), "time", 0.5f, "easetype", iTween.EaseType.spring));
             // DISABLE OTHER PANELS
             for (int i = 0; i < disableOnComplete.Length; i++) {
                 disableOnComplete [i].SetActive (false);
@@ -1151,11 +1147,10 @@ public class MainCamPlayScreen : MonoBehaviour
 		entrysLBtn1.callback.AddListener((eventData) => { FailSkipLevelClicked(); });
 		sLBtn1.triggers.Add(entrysLBtn1);
 
-		EventTrigger sLBtn2 = skipLevelButton.GetComponent<EventTrigger>();
 		EventTrigger.Entry entrysLBtn2 = new EventTrigger.Entry();
 		entrysLBtn2.eventID = EventTriggerType.PointerUp;
 		entrysLBtn2.callback.AddListener((eventData) => { FailSkipLevelReleased(); });
-		sLBtn2.triggers.Add(entrysLBtn2);
+		sLBtn1.triggers.Add(entrysLBtn2);
 	}
 
 

@@ -86,9 +86,9 @@ public class MainCamStartScene : MonoBehaviour
 	{
 		// Child index 1 of each panel must hold the Text; lives default to 10 and stars to 0 until
 		// written elsewhere.
-		Text heartText = (Text)heartPanel.transform.GetChild (1).gameObject.GetComponent<Text> ();
+		Text heartText = heartPanel.transform.GetChild (1).gameObject.GetComponent<Text> ();
 		heartText.text = "" + PlayerPrefs.GetInt ("TotalLives", 10);
-		Text starText = (Text)starPanel.transform.GetChild (1).gameObject.GetComponent<Text> ();
+		Text starText = starPanel.transform.GetChild (1).gameObject.GetComponent<Text> ();
 		starText.text = "" + PlayerPrefs.GetInt ("TotalStars", 0);
 	}
 

@@ -44,9 +44,8 @@ public class MainCamWorldSelect : MonoBehaviour
 		allLevelDemos [0].transform.localScale = new Vector3 (centerScale, centerScale, centerScale);
 
 
-		string textString = null;
 		// Both totals are fixed: 30 levels and 30 * 5 = 150 trophies, five per level.
-		textString =  	"LEVELS       : " + PlayerPrefs.GetInt ("CityCurrentLevel", 1) + " / " + 30 + "\n" +
+		string textString = "LEVELS       : " + PlayerPrefs.GetInt ("CityCurrentLevel", 1) + " / " + 30 + "\n" +
 			"TROPHIES     : " + PlayerPrefs.GetInt ("CityWonTrophies", 0) + " / " + (30 * 5);
 
 		allLevelDemos [0].transform.GetChild (1).GetChild (0).gameObject.GetComponent<Text> ().text = textString;
@@ -56,9 +55,9 @@ public class MainCamWorldSelect : MonoBehaviour
 
 	public void GetHeartAndStars ()
 	{
-		Text heartText = (Text)heartPanel.transform.GetChild (1).gameObject.GetComponent<Text> ();
+		Text heartText = heartPanel.transform.GetChild (1).gameObject.GetComponent<Text> ();
 		heartText.text = "" + PlayerPrefs.GetInt ("TotalLives", 10);
-		Text starText = (Text)starPanel.transform.GetChild (1).gameObject.GetComponent<Text> ();
+		Text starText = starPanel.transform.GetChild (1).gameObject.GetComponent<Text> ();
 		starText.text = "" + PlayerPrefs.GetInt ("TotalStars", 0);
 
 	}

@@ -367,8 +367,7 @@ public class ShopManager : MonoBehaviour {
 			rectTransform.sizeDelta = new Vector2(newWidth,newHeight);
 			rectTransform.anchoredPosition = new Vector2(multiXForPos,multiYforPos);
 			
-			GameObject heartsText = null;
-			heartsText = USD_Panels[i].transform.GetChild(USD_Panels[i].transform.childCount-2).gameObject;
+			GameObject heartsText = USD_Panels[i].transform.GetChild(USD_Panels[i].transform.childCount-2).gameObject;
 			
 			// With a 210-high panel the hearts font is 45, lifted by half that.
 			float fontSize = newHeight/4.6666665f;
