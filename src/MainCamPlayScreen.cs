@@ -425,27 +425,27 @@ public class MainCamPlayScreen : MonoBehaviour
         SimpleSceneFader.ChangeSceneWithFade (nextLevelName);
     }
     public void EndMoreGamesClicked() {
-        GameObject nextButton = completePanel.transform.GetChild (9).gameObject; 
-        Vector3 currentScale = nextButton.transform.localScale;
-        nextButton.transform.localScale = currentScale / 2f;
+        GameObject moreGamesButton = completePanel.transform.GetChild (9).gameObject; 
+        Vector3 currentScale = moreGamesButton.transform.localScale;
+        moreGamesButton.transform.localScale = currentScale / 2f;
         SoundManager.PlayButtonClickSound ();
     }
     public void EndMoreGamesReleased() {
-        GameObject nextButton = completePanel.transform.GetChild (9).gameObject; 
-        Vector3 currentScale = nextButton.transform.localScale;
-        nextButton.transform.localScale = currentScale * 2f;
+        GameObject moreGamesButton = completePanel.transform.GetChild (9).gameObject; 
+        Vector3 currentScale = moreGamesButton.transform.localScale;
+        moreGamesButton.transform.localScale = currentScale * 2f;
         AllAdsManager.ShowMoreGames ();
     }
     public void EndShareClicked() {
-        GameObject nextButton = completePanel.transform.GetChild (10).gameObject; 
-        Vector3 currentScale = nextButton.transform.localScale;
-        nextButton.transform.localScale = currentScale / 2f;
+        GameObject shareButton = completePanel.transform.GetChild (10).gameObject; 
+        Vector3 currentScale = shareButton.transform.localScale;
+        shareButton.transform.localScale = currentScale / 2f;
         SoundManager.PlayButtonClickSound ();
     }
     public void EndShareReleased() {
-        GameObject nextButton = completePanel.transform.GetChild (10).gameObject; 
-        Vector3 currentScale = nextButton.transform.localScale;
-        nextButton.transform.localScale = currentScale * 2f;
+        GameObject shareButton = completePanel.transform.GetChild (10).gameObject; 
+        Vector3 currentScale = shareButton.transform.localScale;
+        shareButton.transform.localScale = currentScale * 2f;
         // SHOW SHARE INTENT
         AndroidSocialGate.StartShareIntent("Share via...", "I am enjoying this skating game. I have collected " + PlayerPrefs.GetInt("TotalStars", 0) + " stars & completed " + PlayerPrefs.GetInt("CityCurrentLevel", 1) + " levels. Can you beat me ?" + "\n" + "#TheSkaterBoy" + "\nAndroid = " + ANDROID_LINK + "\niOS = "+ IOS_LINK, string.Empty);
         Analytics.CustomEvent ("sharedLevelCompleteAndroid");
@@ -482,15 +482,15 @@ public class MainCamPlayScreen : MonoBehaviour
         SimpleSceneFader.ChangeSceneWithFade (activeSceneName);
     }
     public void FailHomeClicked() {
-        GameObject restartButton = failPanel.transform.GetChild (6).gameObject; 
-        Vector3 currentScale = restartButton.transform.localScale;
-        restartButton.transform.localScale = currentScale / 2f;
+        GameObject homeButton = failPanel.transform.GetChild (6).gameObject; 
+        Vector3 currentScale = homeButton.transform.localScale;
+        homeButton.transform.localScale = currentScale / 2f;
         SoundManager.PlayButtonClickSound ();
     }
     public void FailHomeReleased() {
-        GameObject restartButton = failPanel.transform.GetChild (6).gameObject; 
-        Vector3 currentScale = restartButton.transform.localScale;
-        restartButton.transform.localScale = currentScale * 2f;
+        GameObject homeButton = failPanel.transform.GetChild (6).gameObject; 
+        Vector3 currentScale = homeButton.transform.localScale;
+        homeButton.transform.localScale = currentScale * 2f;
         // GO TO START SCENE
         SimpleSceneFader.ChangeSceneWithFade ("Start");
     }
@@ -1141,16 +1141,16 @@ public class MainCamPlayScreen : MonoBehaviour
 	void AddClickListenersOnSkipLevelButton()
 	{
 		GameObject skipLevelButton = failPanel.transform.GetChild (10).GetChild(1).gameObject;
-		EventTrigger sLBtn1 = skipLevelButton.GetComponent<EventTrigger>();
-		EventTrigger.Entry entrysLBtn1 = new EventTrigger.Entry();
-		entrysLBtn1.eventID = EventTriggerType.PointerDown;
-		entrysLBtn1.callback.AddListener((eventData) => { FailSkipLevelClicked(); });
-		sLBtn1.triggers.Add(entrysLBtn1);
+		EventTrigger skipLevelTrigger = skipLevelButton.GetComponent<EventTrigger>();
+		EventTrigger.Entry pointerDownEntry = new EventTrigger.Entry();
+		pointerDownEntry.eventID = EventTriggerType.PointerDown;
+		pointerDownEntry.callback.AddListener((eventData) => { FailSkipLevelClicked(); });
+		skipLevelTrigger.triggers.Add(pointerDownEntry);
 
-		EventTrigger.Entry entrysLBtn2 = new EventTrigger.Entry();
-		entrysLBtn2.eventID = EventTriggerType.PointerUp;
-		entrysLBtn2.callback.AddListener((eventData) => { FailSkipLevelReleased(); });
-		sLBtn1.triggers.Add(entrysLBtn2);
+		EventTrigger.Entry pointerUpEntry = new EventTrigger.Entry();
+		pointerUpEntry.eventID = EventTriggerType.PointerUp;
+		pointerUpEntry.callback.AddListener((eventData) => { FailSkipLevelReleased(); });
+		skipLevelTrigger.triggers.Add(pointerUpEntry);
 	}
 
 

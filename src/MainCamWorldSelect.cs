@@ -32,10 +32,10 @@ public class MainCamWorldSelect : MonoBehaviour
 		// FOR iPAD
 		float w = Screen.width;
 		float h = Screen.height;
-		float aspk = w / h;
+		float aspect = w / h;
 		// Wider screens (aspect above 1.65, e.g. 1920/1080 = 1.78) get a smaller centred card,
 		// 0.45, than narrower ones such as 4:3, which get 0.5.
-		if (aspk > 1.65f) {
+		if (aspect > 1.65f) {
 			centerScale = 0.45f;
 		} else {
 			centerScale = 0.5f;
