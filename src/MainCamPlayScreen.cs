@@ -251,7 +251,7 @@ public class MainCamPlayScreen : MonoBehaviour
         float animationTime = 0.5f;
         float delayTime = 0.1f;
         shoveitText.SetActive (true);
-        iTween.RotateBy (shoveitText, iTween.Hash ("x", 0f, "y", 2f, "z", 0f, "time", 0.5f, "delay", delayTime, "islocal", true, "easetype", iTween.EaseType.spring));
+        iTween.RotateBy (shoveitText, iTween.Hash ("x", 0f, "y", 2f, "z", 0f, "time", animationTime, "delay", delayTime, "islocal", true, "easetype", iTween.EaseType.spring));
         Invoke ("DisableShoveItText", animationTime + delayTime);
     }
     void DisableShoveItText() {
